@@ -320,7 +320,7 @@ namespace DevExpress.XtraScheduler.UI
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
             Properties = new RepositoryItemTimeZone(this);
-            Items.AddRange(TimeZoneInfo.GetSystemTimeZones().Select(z => (object)z.Id).ToArray());
+            Items.AddRange(TimeZoneInfo.GetSystemTimeZones().Select(z => z.Id).Prepend(TimeZoneInfo.Utc.Id).Distinct().ToArray<object>());
             SelectedIndexChanged += (s, e) => _editValue = SelectedItem;
         }
 

@@ -87,42 +87,28 @@ namespace DevExpress.Utils
         internal void SetSuperTip(Control control, SuperToolTip superTip) => SetToolTip(control, superTip?.ToString());
     }
 
-    /// <summary>A strip of square images, side by side, as it is kept in a form's resources.</summary>
-    [TypeConverter(typeof(ImageCollectionStreamerConverter))]
+    /// <summary>A strip of square images side by side, as a form's resources keep it.</summary>
     public class ImageCollectionStreamer
     {
-        public ImageCollectionStreamer(Image strip)
+        public ImageCollectionStreamer(Stream stream)
         {
-            var side = strip.Height;
-            Images = Enumerable.Range(0, strip.Width / side).Select(i =>
+            using (var strip = Image.FromStream(stream))
             {
-                var image = new Bitmap(side, side);
-                using (var g = Graphics.FromImage(image))
+                var side = strip.Height;
+                Images = Enumerable.Range(0, strip.Width / side).Select(i =>
                 {
-                    g.DrawImage(strip, new Rectangle(0, 0, side, side), new Rectangle(i * side, 0, side, side), GraphicsUnit.Pixel);
-                }
+                    var image = new Bitmap(side, side);
+                    using (var g = Graphics.FromImage(image))
+                    {
+                        g.DrawImage(strip, new Rectangle(0, 0, side, side), new Rectangle(i * side, 0, side, side), GraphicsUnit.Pixel);
+                    }
 
-                return (Image)image;
-            }).ToArray();
+                    return (Image)image;
+                }).ToArray();
+            }
         }
 
         public Image[] Images { get; }
-    }
-
-    public class ImageCollectionStreamerConverter : TypeConverter
-    {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) =>
-            sourceType == typeof(byte[]) || base.CanConvertFrom(context, sourceType);
-
-        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-        {
-            if (!(value is byte[] bytes)) return base.ConvertFrom(context, culture, value);
-            using (var stream = new MemoryStream(bytes))
-            using (var strip = Image.FromStream(stream))
-            {
-                return new ImageCollectionStreamer(strip);
-            }
-        }
     }
 
     public class ImageCollection : Component, ISupportInitialize

@@ -56,23 +56,31 @@ namespace Security.Tests
             root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         /// <summary>
-        /// Answers each dialog that opens while the returned list is in use with the next result, and
-        /// records its caption.
+        /// Gives each dialog that opens from now on the next answer, and records its caption.
         /// </summary>
-        public static List<string> Answer(params DialogResult[] results)
+        public static List<string> Answer(params Action<Form>[] answers)
         {
             var captions = new List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog == null || captions.Count >= results.Length) return;
+                if (dialog == null || captions.Count >= answers.Length) return;
                 captions.Add(dialog.Text);
-                dialog.DialogResult = results[captions.Count - 1];
-                if (captions.Count == results.Length) timer.Stop();
+                answers[captions.Count - 1](dialog);
+                if (captions.Count == answers.Length) timer.Stop();
             };
             timer.Start();
             return captions;
         }
+
+        public static Action<Form> Reply(DialogResult result) => dialog => dialog.DialogResult = result;
+
+        /// <summary>Picks this folder in a folder browser, then OK.</summary>
+        public static Action<Form> Folder(string path) => dialog =>
+        {
+            Field<FolderBrowserDialog>(dialog, "owner").SelectedPath = path;
+            dialog.DialogResult = DialogResult.OK;
+        };
     }
 }
