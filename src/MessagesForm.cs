@@ -91,8 +91,8 @@ namespace ShellBagsExplorer2.Forms
                     // includes them.
                     FlushMessages();
 
-                    // The day and the hour run together with no separator between them.
-                    var baseName = $"{DateTimeOffset.Now:yyyy-MM-ddHHmmss}_ShellBagsExplorerMessages.xlsx";
+                    // The date and the time run together as one sortable number, such as 20261213213045.
+                    var baseName = $"{DateTimeOffset.Now:yyyyMMddHHmmss}_ShellBagsExplorerMessages.xlsx";
                     var outXLSX = Path.Combine(fbd.SelectedPath, $"{baseName}");
 
                     // The filename in outXLSX is already combined with SelectedPath, which makes

@@ -30,9 +30,9 @@ namespace Security.Tests
             return form;
         }
 
-        public static void Pump()
+        public static void Pump(int milliseconds = 100)
         {
-            for (var i = 0; i < 10; i++)
+            for (var i = 0; i < milliseconds / 10; i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
