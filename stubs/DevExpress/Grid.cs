@@ -216,6 +216,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private List<object> _rows = new List<object>();
         private int _updates;
         private int _focusedRowHandle = int.MinValue;
+        private object _focusedRow;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
@@ -298,10 +299,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             UpdateFocusedRow();
         }
 
+        /// <summary>Raises FocusedRowChanged when another row, or another item in the same row, has the focus.</summary>
         private void UpdateFocusedRow()
         {
-            if (_focusedRowHandle == FocusedRowHandle) return;
-            _focusedRowHandle = FocusedRowHandle;
+            var handle = FocusedRowHandle;
+            var row = handle >= 0 && handle < _rows.Count ? _rows[handle] : null;
+            if (_focusedRowHandle == handle && ReferenceEquals(_focusedRow, row)) return;
+            _focusedRowHandle = handle;
+            _focusedRow = row;
             FocusedRowChanged?.Invoke(this, EventArgs.Empty);
         }
 

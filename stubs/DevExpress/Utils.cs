@@ -82,7 +82,7 @@ namespace DevExpress.Utils
     /// <summary>Shows each control's SuperTip as its tooltip.</summary>
     public class ToolTipController : ToolTip
     {
-        public static ToolTipController DefaultController { get; } = new ToolTipController();
+        public static ToolTipController DefaultController { get; } = new ToolTipController { ShowAlways = true };
 
         internal void SetSuperTip(Control control, SuperToolTip superTip) => SetToolTip(control, superTip?.ToString());
     }
