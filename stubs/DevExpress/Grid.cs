@@ -270,6 +270,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int FocusedRowHandle => (_gridControl?.Grid.CurrentCell?.RowIndex ?? int.MinValue) - FilterRows;
 
+        /// <summary>The item in the focused data row, or null when no data row has the focus.</summary>
+        private object FocusedRow => FocusedRowHandle >= 0 && FocusedRowHandle < _rows.Count ? _rows[FocusedRowHandle] : null;
+
         internal override void Bind(object dataSource)
         {
             if (_source is IBindingList old) old.ListChanged -= OnListChanged;
@@ -303,7 +306,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void UpdateFocusedRow()
         {
             var handle = FocusedRowHandle;
-            var row = handle >= 0 && handle < _rows.Count ? _rows[handle] : null;
+            var row = FocusedRow;
             if (_focusedRowHandle == handle && ReferenceEquals(_focusedRow, row)) return;
             _focusedRowHandle = handle;
             _focusedRow = row;
@@ -330,8 +333,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public string GetFocusedRowCellDisplayText(string fieldName)
         {
-            var handle = FocusedRowHandle;
-            return handle >= 0 && handle < _rows.Count ? Columns[fieldName].GetDisplayText(_rows[handle]) : string.Empty;
+            var row = FocusedRow;
+            return row == null ? string.Empty : Columns[fieldName].GetDisplayText(row);
         }
 
         /// <summary>Opens a window listing the columns shown in customization; ticking one shows it.</summary>

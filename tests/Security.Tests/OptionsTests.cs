@@ -25,6 +25,17 @@ namespace Security.Tests
 
         private static T Get<T>(Options options, string name) => Ui.Field<T>(options, name);
 
+        /// <summary>What the dialog shows: time zone, the four check boxes, format, submit and e-mail.</summary>
+        private static (object, bool, bool, bool, bool, string, bool, string) Shown(Options options) =>
+            (Get<TimeZoneEdit>(options, "tzDefault").SelectedItem,
+                Get<CheckEdit>(options, "ckShowParentNodesOnFilter").Checked,
+                Get<CheckEdit>(options, "ckAutoSizeGridColumns").Checked,
+                Get<CheckEdit>(options, "ckShowHexInString").Checked,
+                Get<CheckEdit>(options, "ckUseCsv").Checked,
+                Get<TextEdit>(options, "txtDefaultDateTimeFormat").Text,
+                Get<CheckEdit>(options, "ckSubmitUnknown").Checked,
+                Get<TextEdit>(options, "txtEmail").Text);
+
         [Fact]
         public void OpensWithTheStoredSettingsAndEachBoxShowsItsSuperTip()
         {
@@ -34,14 +45,7 @@ namespace Security.Tests
 
             var options = Ui.Show(new Options());
 
-            Assert.Equal("Europe/Berlin", Get<TimeZoneEdit>(options, "tzDefault").SelectedItem);
-            Assert.True(Get<CheckEdit>(options, "ckShowParentNodesOnFilter").Checked);
-            Assert.False(Get<CheckEdit>(options, "ckAutoSizeGridColumns").Checked);
-            Assert.False(Get<CheckEdit>(options, "ckShowHexInString").Checked);
-            Assert.False(Get<CheckEdit>(options, "ckUseCsv").Checked);
-            Assert.Equal("dd.MM.yyyy", Get<TextEdit>(options, "txtDefaultDateTimeFormat").Text);
-            Assert.False(Get<CheckEdit>(options, "ckSubmitUnknown").Checked);
-            Assert.Equal("user@example.org", Get<TextEdit>(options, "txtEmail").Text);
+            Assert.Equal(("Europe/Berlin", true, false, false, false, "dd.MM.yyyy", false, "user@example.org"), Shown(options));
             Assert.StartsWith("Show parent tree nodes when filtering\r\n  When checked, parent nodes",
                 ToolTipController.DefaultController.GetToolTip(Get<CheckEdit>(options, "ckShowParentNodesOnFilter")).Replace(Environment.NewLine, "\r\n"));
             Assert.Contains("Default is UTC", ToolTipController.DefaultController.GetToolTip(Get<TimeZoneEdit>(options, "tzDefault")));
@@ -166,13 +170,7 @@ namespace Security.Tests
 
             Main.Settings = new Settings(_settingsPath);
             var reopened = Ui.Show(new Options());
-            Assert.Equal("Europe/Berlin", Get<TimeZoneEdit>(reopened, "tzDefault").EditValue);
-            Assert.True(Get<CheckEdit>(reopened, "ckShowParentNodesOnFilter").Checked);
-            Assert.False(Get<CheckEdit>(reopened, "ckAutoSizeGridColumns").Checked);
-            Assert.False(Get<CheckEdit>(reopened, "ckUseCsv").Checked);
-            Assert.Equal("dd.MM.yyyy HH:mm", Get<TextEdit>(reopened, "txtDefaultDateTimeFormat").Text);
-            Assert.True(Get<CheckEdit>(reopened, "ckSubmitUnknown").Checked);
-            Assert.Equal("other@example.org", Get<TextEdit>(reopened, "txtEmail").Text);
+            Assert.Equal(("Europe/Berlin", true, false, false, false, "dd.MM.yyyy HH:mm", true, "other@example.org"), Shown(reopened));
             reopened.Dispose();
         }
 
