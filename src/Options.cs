@@ -68,15 +68,14 @@ namespace ShellBagsExplorer2.Forms
         {
             tzDefault.EditValue = Main.Settings.GetSetting("TimeZone", "UTC");
             // bool.Parse throws on any stored text other than "true" or "false", in any case.
-            bool showParents = bool.Parse(Main.Settings.GetSetting("showParentOnFilter", "false"));
-            ckShowParentNodesOnFilter.Checked = showParents;
-            bool colAutowith = bool.Parse(Main.Settings.GetSetting("ColumnAutoWidth", "false"));
+            ckShowParentNodesOnFilter.Checked = bool.Parse(Main.Settings.GetSetting("showParentOnFilter", "false"));
+            bool columnAutoWidth = bool.Parse(Main.Settings.GetSetting("ColumnAutoWidth", "false"));
 
             ckShowHexInString.Checked = ShellBag.ShowHexInString;
 
             // The check box is the inverse of the stored ColumnAutoWidth value. Its caption means
             // "no auto width", so true in settings shows as unchecked.
-            ckAutoSizeGridColumns.Checked = !colAutowith;
+            ckAutoSizeGridColumns.Checked = !columnAutoWidth;
 
             txtDefaultDateTimeFormat.TextChanged += (ss, ee) => UpdateDateTimePreview();
             txtDefaultDateTimeFormat.Text = Main.Settings.GetSetting("DateTimeFormat", "yyyy-MM-dd HH:mm:ss");
