@@ -93,12 +93,7 @@ namespace ShellBagsExplorer2.Forms
 
                     // The date and the time run together as one sortable number, such as 20261213213045.
                     var baseName = $"{DateTimeOffset.Now:yyyyMMddHHmmss}_ShellBagsExplorerMessages.xlsx";
-                    var outXLSX = Path.Combine(fbd.SelectedPath, $"{baseName}");
-
-                    // The filename in outXLSX is already combined with SelectedPath, which makes
-                    // it an absolute path. Path.Combine returns an absolute second argument
-                    // unchanged, so this equals outXLSX.
-                    var excelFile = Path.Combine(fbd.SelectedPath, outXLSX);
+                    var excelFile = Path.Combine(fbd.SelectedPath, baseName);
 
                     var xlsxExportOptions = new XlsxExportOptionsEx
                     {
