@@ -161,16 +161,14 @@ namespace ShellBagsExplorer2.Forms
 
             gvMessages.FocusedRowChanged += (ss, ee) =>
             {
-                var rowData = gvMessages.GetFocusedRowCellDisplayText("Details");
-                txtDetails.Text = rowData;
+                txtDetails.Text = gvMessages.GetFocusedRowCellDisplayText("Details");
             };
 
             gvMessages.DoubleClick += (ss, ee) =>
             {
                 // MainForm is static and must be set before a row is double-clicked. GUID is read
                 // from the hidden column.
-                var rowData = gvMessages.GetFocusedRowCellDisplayText("GUID");
-                MainForm.SelectTreeNodeByInternalID(rowData);
+                MainForm.SelectTreeNodeByInternalID(gvMessages.GetFocusedRowCellDisplayText("GUID"));
             };
 
             _messages.ListChanged += (ss, ee) =>
@@ -198,7 +196,6 @@ namespace ShellBagsExplorer2.Forms
 
         public void ClearMessages()
         {
-            MessageItem _;
             while (_pending.TryDequeue(out _))
             {
                 // drop anything that was waiting to be added too
